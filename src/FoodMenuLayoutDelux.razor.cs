@@ -1,0 +1,18 @@
+using System;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Routing;
+using Microsoft.AspNetCore.Components.Web;
+
+namespace GardeTro.UI.Client.Shared
+{
+    public partial class FoodMenuLayoutDelux
+    {
+        /// <summary>
+        /// Passed to FoodMenuDelux as branchguidstr; nothing here sets it.
+        /// </summary>
+        public String branchguidstr { get; set; }
+        protected override void OnInitialized()
+        {
+        }
+    }
+}
