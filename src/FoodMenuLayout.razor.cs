@@ -8,7 +8,7 @@ namespace GardeTro.UI.Client.Shared
     public partial class FoodMenuLayout
     {
         /// <summary>
-        /// Passed to FoodMenu as branchguidstr; nothing here sets it.
+        /// Passed to FoodMenu as Start; nothing here sets it.
         /// </summary>
         public String branchguidstr { get; set; }
         protected override void OnInitialized()

@@ -8,7 +8,7 @@ namespace GardeTro.UI.Client.Shared
     public partial class FoodMenuLayoutDelux
     {
         /// <summary>
-        /// Passed to FoodMenuDelux as branchguidstr; nothing here sets it.
+        /// Passed to FoodMenuDelux as Start; nothing here sets it.
         /// </summary>
         public String branchguidstr { get; set; }
         protected override void OnInitialized()

@@ -167,7 +167,15 @@ namespace GardeTro.UI.Client.Pages
       }
       else
       {
-        builder.AddMarkupContent(13, "<td></td>");
+        builder.OpenElement(13, "td");
+        builder.OpenRegion(14);
+        RenderLink(builder, null, () => SelectForEdit(item.RoleId), "Edit");
+        builder.CloseRegion();
+        builder.AddMarkupContent(15, "<span> | </span>");
+        builder.OpenRegion(16);
+        RenderLink(builder, null, () => SelectForDelete(item.RoleId), "Remove");
+        builder.CloseRegion();
+        builder.CloseElement();
       }
       builder.CloseElement();
     }
