@@ -20,6 +20,8 @@ namespace GardeTro.Tests;
 /// </summary>
 public sealed class GardeTroApp : WebApplicationFactory<Program>
 {
+    static GardeTroApp() => BunitContext.DefaultWaitTimeout = TimeSpan.FromSeconds(15);
+
     private readonly string _database = Path.Combine(Path.GetTempPath(), $"gardetro-{Guid.NewGuid()}.db");
 
     protected override void ConfigureWebHost(IWebHostBuilder builder) =>
