@@ -24,6 +24,7 @@ builder.Services.AddSingleton<UserDal>();
 
 var app = builder.Build();
 
+// Makes the database file from the seed script when it is missing.
 app.Services.GetRequiredService<SqliteDb>();
 app.UseAuthentication();
 app.UseAuthorization();

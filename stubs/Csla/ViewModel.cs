@@ -9,11 +9,11 @@ public class ViewModel<T>(IDataPortal<T> portal)
     public T Model { get; set; }
     public string ViewModelErrorText { get; private set; }
 
+    /// <summary>Loads the model; a failure's message is kept, and so is an earlier save's.</summary>
     public async Task<T> RefreshAsync(Func<Task<T>> factory)
     {
         try
         {
-            ViewModelErrorText = null;
             Model = await factory();
         }
         catch (Exception ex)

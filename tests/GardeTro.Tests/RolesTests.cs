@@ -48,6 +48,21 @@ public class RolesTests : IClassFixture<GardeTroApp>
     }
 
     [Fact]
+    public async Task RoleWithoutTypeIsNotSavedAndTheErrorShows()
+    {
+        var (context, page) = _app.Open("/roles/", (await _app.SignInAsync("admin", "admin-pass")).User);
+        using var _ = context;
+        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll("tbody tr")));
+        var rows = page.FindAll("tbody tr").Count;
+
+        Link(page, "Add role").Click();
+        page.Find("tbody tr input").Change("Runner");
+        Link(page, "Confirm").Click();
+        page.WaitForAssertion(() => Assert.Contains("FOREIGN KEY", page.Find("p.text-danger").TextContent));
+        Assert.Equal(rows, page.FindAll("tbody tr").Count);
+    }
+
+    [Fact]
     public async Task PageIsRefusedWithoutTheAdministratorRole()
     {
         var (context, page) = _app.Open("/roles/", (await _app.SignInAsync("waiter", "waiter-pass")).User);
