@@ -8,7 +8,7 @@ using Microsoft.Extensions.Options;
 
 namespace Csla.Rules
 {
-    public enum AuthorizationActions { CreateObject, GetObject, EditObject, DeleteObject }
+    public enum AuthorizationActions { CreateObject, EditObject }
 
     public interface IAuthorizationRule
     {
