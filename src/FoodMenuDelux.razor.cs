@@ -18,7 +18,6 @@ namespace GardeTro.UI.Client.Shared
         [Parameter] public string? Start { get; set; }
         FoodMenuArgs _foodMenuArgs = null!;
         bool _firstRender = true;
-        [Inject] private IJSRuntime jsRt { get; set; } = null!;
         [Inject] IJSRuntime JSRuntime { get; set; } = null!;
         [Inject] ISessionStorageService sessionStorage { get; set; } = null!;
         [Inject] HttpClient Http { get; set; } = null!;
@@ -50,7 +49,7 @@ namespace GardeTro.UI.Client.Shared
         /// <summary>
         /// Any navigation re-arms the slider script so it runs again once both menus have reloaded.
         /// </summary>
-        private async void OnLocationChanged(object sender, Microsoft.AspNetCore.Components.Routing.LocationChangedEventArgs e)
+        private void OnLocationChanged(object sender, Microsoft.AspNetCore.Components.Routing.LocationChangedEventArgs e)
         {
             _firstRender = true;
         }
@@ -67,10 +66,10 @@ namespace GardeTro.UI.Client.Shared
             {
                 // The menu file name holds two comma-separated files: the full menu first, then
                 // specials. With fewer than two parts, the index error falls into the catch below.
-                string[] mnuItms = menuName.Split(',');
+                string[] menuFiles = menuName.Split(',');
 
-                foodMenus = await Http.GetFromJsonAsync<FoodMenuItem[]>(companyPath + "json/" + mnuItms[0]);
-                ourspecialfoodmenus = await Http.GetFromJsonAsync<FoodMenuItem[]>(companyPath + "json/" + mnuItms[1]);
+                foodMenus = await Http.GetFromJsonAsync<FoodMenuItem[]>(companyPath + "json/" + menuFiles[0]);
+                ourspecialfoodmenus = await Http.GetFromJsonAsync<FoodMenuItem[]>(companyPath + "json/" + menuFiles[1]);
             }
             catch
             {
@@ -84,7 +83,7 @@ namespace GardeTro.UI.Client.Shared
             // both lists are set.
             if (_firstRender && foodMenus is not null && ourspecialfoodmenus is not null)
             {
-                await jsRt.InvokeVoidAsync("myFunctionInit");
+                await JSRuntime.InvokeVoidAsync("myFunctionInit");
                 _firstRender = false;
             }
         }
@@ -95,22 +94,22 @@ namespace GardeTro.UI.Client.Shared
             // This is rebuilt from Start on every parameter change, so a new route segment picks
             // up its own branch.
             _foodMenuArgs = new(Start);
-            var dcconnstr = await dbconnPortal.FetchAsync(_foodMenuArgs.BranchGuid);
+            var dbConnStr = await dbconnPortal.FetchAsync(_foodMenuArgs.BranchGuid);
             // Settings are stored only once per session. A later branch in the route does not
             // replace them, and the guard also stops duplicate-key adds.
             if (!applicationContext.ClientContext.Contains("BranchGuid"))
             {
-                applicationContext.ClientContext.Add("BranchGuid", dcconnstr.BranchIdGuid);
-                applicationContext.ClientContext.Add("VarBase", dcconnstr.VarBase);
-                applicationContext.ClientContext.Add("VarCat", dcconnstr.VarCat);
-                applicationContext.ClientContext.Add("VarPrivate", dcconnstr.VarPrivate);
-                applicationContext.ClientContext.Add("VarToken", dcconnstr.VarToken);
-                applicationContext.ClientContext.Add("CompanyFilePath", dcconnstr.CompanyFilePath);
-                applicationContext.ClientContext.Add("MenuFileName", dcconnstr.MenuFileName);
-                applicationContext.LocalContext.Add("CompanyFilePath", dcconnstr.CompanyFilePath);
-                await sessionStorage.SetItemAsync("MenuFileName", dcconnstr.MenuFileName);
-                await sessionStorage.SetItemAsync("CompanyFilePath", dcconnstr.CompanyFilePath);
-                await sessionStorage.SetItemAsync("BranchGuid", dcconnstr.BranchIdGuid);
+                applicationContext.ClientContext.Add("BranchGuid", dbConnStr.BranchIdGuid);
+                applicationContext.ClientContext.Add("VarBase", dbConnStr.VarBase);
+                applicationContext.ClientContext.Add("VarCat", dbConnStr.VarCat);
+                applicationContext.ClientContext.Add("VarPrivate", dbConnStr.VarPrivate);
+                applicationContext.ClientContext.Add("VarToken", dbConnStr.VarToken);
+                applicationContext.ClientContext.Add("CompanyFilePath", dbConnStr.CompanyFilePath);
+                applicationContext.ClientContext.Add("MenuFileName", dbConnStr.MenuFileName);
+                applicationContext.LocalContext.Add("CompanyFilePath", dbConnStr.CompanyFilePath);
+                await sessionStorage.SetItemAsync("MenuFileName", dbConnStr.MenuFileName);
+                await sessionStorage.SetItemAsync("CompanyFilePath", dbConnStr.CompanyFilePath);
+                await sessionStorage.SetItemAsync("BranchGuid", dbConnStr.BranchIdGuid);
             }
 
             companyPath = applicationContext.ClientContext.GetValueOrNull("CompanyFilePath")!.ToString()!;
