@@ -24,7 +24,7 @@ public class ItemCardDetailed : ComponentBase
         __builder.AddAttribute(1, "class", "menu_box");
         // A non-blank path with no dot gets the placeholder, so a bare name like "burger" never
         // becomes an img src.
-        if (!string.IsNullOrWhiteSpace(foodMenuItem.ImagePathAndFile) == true && foodMenuItem.ImagePathAndFile.Contains('.') == true)
+        if (!string.IsNullOrWhiteSpace(foodMenuItem.ImagePathAndFile) && foodMenuItem.ImagePathAndFile.Contains('.'))
         {
             __builder.OpenElement(2, "img");
             __builder.AddAttribute(3, "src", foodMenuItem.ImagePathAndFile);

@@ -23,9 +23,9 @@ public class MainMenuItem : ComponentBase
         __builder.AddAttribute(1, "href", HashRouteTag);
         __builder.AddAttribute(2, "class", "menudelux_list menu_box");
         // ItemCard takes the values under its own parameter names, ImgNameWithPath and ItemDesc.
-        __builder.OpenComponent<GardeTro.UI.Client.Shared.ItemCard>(3);
-        __builder.AddAttribute(4, "ImgNameWithPath", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(itemImgFullname));
-        __builder.AddAttribute(5, "ItemDesc", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(itemShortDesc));
+        __builder.OpenComponent<ItemCard>(3);
+        __builder.AddAttribute(4, "ImgNameWithPath", itemImgFullname);
+        __builder.AddAttribute(5, "ItemDesc", itemShortDesc);
         __builder.CloseComponent();
         __builder.CloseElement();
     }

@@ -39,7 +39,7 @@ public class MenuBoxWithImgAnd2Desc : ComponentBase
             __builder.AddAttribute(10, "alt", "image");
             // The bytes are embedded as a data URI, so large images inflate the rendered markup by
             // about a third.
-            __builder.AddAttribute(11, "src", $"data:image/png;base64, " + Convert.ToBase64String(ItemImgBytes));
+            __builder.AddAttribute(11, "src", "data:image/png;base64, " + Convert.ToBase64String(ItemImgBytes));
             __builder.AddAttribute(12, "class", "img-fluid");
             __builder.CloseElement();
         }

@@ -32,7 +32,7 @@ public class MenuBoxWithImgAndDesc : ComponentBase
             {
                 __builder.OpenElement(4, "img");
                 __builder.AddAttribute(5, "alt", "image");
-                __builder.AddAttribute(6, "src", $"data:image/png;base64, " + Convert.ToBase64String(ItemImgBytes));
+                __builder.AddAttribute(6, "src", "data:image/png;base64, " + Convert.ToBase64String(ItemImgBytes));
                 __builder.AddAttribute(7, "class", "img-fluid");
                 __builder.CloseElement();
             }
@@ -49,7 +49,7 @@ public class MenuBoxWithImgAndDesc : ComponentBase
             {
                 __builder.OpenElement(12, "img");
                 __builder.AddAttribute(13, "alt", "image");
-                __builder.AddAttribute(14, "src", $"data:image/png;base64, " + Convert.ToBase64String(ItemImgBytes));
+                __builder.AddAttribute(14, "src", "data:image/png;base64, " + Convert.ToBase64String(ItemImgBytes));
                 __builder.AddAttribute(15, "class", "img-fluid");
                 __builder.CloseElement();
             }

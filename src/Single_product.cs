@@ -97,8 +97,6 @@ public class Single_product : ComponentBase, IDisposable
             // Page scripts start only after the first render, once the slider markup exists in the
             // DOM.
             await jsRt.InvokeVoidAsync("myFunctionInit");
-            // This only changes the local parameter and has no effect beyond this call.
-            firstRender = false;
         }
     }
 

@@ -20,9 +20,9 @@ public class SliderItem : ComponentBase
         __builder.OpenElement(2, "a");
         // A null HashRouteTag leaves the anchor without an href; the sample page never sets it.
         __builder.AddAttribute(3, "href", HashRouteTag);
-        __builder.OpenComponent<GardeTro.UI.Client.Shared.ItemCard>(4);
-        __builder.AddAttribute(5, "ImgNameWithPath", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(itemImgFullname));
-        __builder.AddAttribute(6, "ItemDesc", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(itemShortDesc));
+        __builder.OpenComponent<ItemCard>(4);
+        __builder.AddAttribute(5, "ImgNameWithPath", itemImgFullname);
+        __builder.AddAttribute(6, "ItemDesc", itemShortDesc);
         __builder.CloseComponent();
         __builder.CloseElement();
         __builder.CloseElement();
